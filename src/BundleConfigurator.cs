@@ -1,0 +1,11 @@
+using UnityEngine;
+
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+
+[ExecuteInEditMode]
+public class BundleConfigurator : MonoBehaviour
+{
+
+}
