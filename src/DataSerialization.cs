@@ -1,4 +1,3 @@
-using mtv;
 using UnityEngine;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;

@@ -1,4 +1,3 @@
-using mtv;
 using UnityEngine;
 
 public class PlayerManager : MonoBehaviour {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CatController : MonoBehaviour
+{
+    public bool canMove;
+}

@@ -1,0 +1,7 @@
+namespace DogSimulator
+{
+    public enum ControlType
+    {
+        Mobile
+    }
+}

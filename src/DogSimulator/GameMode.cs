@@ -1,0 +1,8 @@
+namespace DogSimulator
+{
+    public enum GameMode
+    {
+        AdventureMode,
+        FreeMode
+    }
+}

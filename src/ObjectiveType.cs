@@ -1,0 +1,20 @@
+public enum ObjectiveType
+{
+    JumpOnTrampoline,
+    MessFood,
+    PushBalls,
+    ScratchBalloon,
+    SlideIntoPool,
+    RideOnCarousel,
+    WithdrawCash,
+    DestroyBillboards,
+    CatchMice,
+    FindCatFood,
+    DisturbCashier,
+    DestroyMilkBottles,
+    ScratchCarpet,
+    DestroyVases,
+    DestroyPlants,
+    DisturbPeople,
+    DestroyTV
+}

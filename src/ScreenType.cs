@@ -1,0 +1,10 @@
+public enum ScreenType
+{
+    Home,
+    SinglePlayer,
+    Multiplayer,
+    Customize,
+    Loading,
+    LevelClear,
+    LevelFail
+}
