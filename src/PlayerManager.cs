@@ -76,6 +76,10 @@ public class PlayerManager : MonoBehaviour {
                     CurrentLevel.objective[i].isObjectiveFinished = true;
                     m_NoOfObjectiveFinished++;
                     AMenu.mInstance.showRateCenter (5);
+                    if (m_NoOfObjectiveFinished == CurrentLevel.objective.Length) {
+                        SetStars();
+                        UIManager.Instance.ToggleScreen(ScreenType.LevelClear, true, 1.5f);
+                    }
                 }
                 SaveData();
             }
@@ -161,6 +165,7 @@ public class PlayerManager : MonoBehaviour {
             CurrentLevel.objective[i].isObjectiveFinished = false;
         }
         currentLevelCoins = 0;
+        m_NoOfObjectiveFinished = 0;
     }
 
     public string GetObjectiveName(ObjectiveType objectiveType) {

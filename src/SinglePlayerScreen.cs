@@ -87,6 +87,7 @@ public class SinglePlayerScreen : ScreenBase
             // scene load so the level can read it.
             OnToggleScreen(ScreenType.Loading, true, 0);
             PlayerManager.Instance.currentLevelNo = level;
+            PlayerManager.Instance.ResetData();
             MenuManager.Instance.LoadLevel(PlayerManager.Instance.playerData.level[level - 1].levelName);
             
         }

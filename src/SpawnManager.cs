@@ -44,6 +44,7 @@ public class SpawnManager : MonoBehaviour {
         GetSpawnPoint(out spawnPosition, out rotation);
 
         GameManager.Instance.playerCat = Instantiate(m_Cats, spawnPosition, rotation);
+        FindObjectOfType<SmoothFollow>().target = GameManager.Instance.playerCat.transform;
 
         if (PlayerManager.Instance.playerData.customizableItem.friends[PlayerManager.Instance.playerData.currentFriend].isPurchased) {
             Vector3 AddSpawnPosition = new Vector3(spawnPosition.x - 0.5f, spawnPosition.y, spawnPosition.z - 0.5f);
