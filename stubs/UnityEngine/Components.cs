@@ -119,20 +119,13 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
+    /// <summary>Nothing is mixed here: a parameter set is printed, as what the player would hear.</summary>
     public class AudioMixer : Object
     {
-        private readonly Dictionary<string, float> m_Parameters = new Dictionary<string, float>();
-
         public bool SetFloat(string name, float value)
         {
-            m_Parameters[name] = value;
             Console.WriteLine(this.name + " " + name + " = " + value);
             return true;
-        }
-
-        public bool GetFloat(string name, out float value)
-        {
-            return m_Parameters.TryGetValue(name, out value);
         }
     }
 }
