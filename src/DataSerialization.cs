@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System;
 
@@ -9,35 +10,32 @@ public class DataSerialization
     public static void Save(string fileName, object obj)
     {
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(FilePath(fileName));
+        MemoryStream stream = new MemoryStream();
         if(obj != null) {
-            bf.Serialize(file, obj);
+            bf.Serialize(stream, obj);
         }
-        file.Close();
+        File.WriteAllBytes(FilePath(fileName), stream.ToArray());
     }
 
     public static T Load<T>(string fileName)
     {
-        if (IsFileExists(fileName)) {
+        if (IsFileExists(fileName) && new FileInfo(FilePath(fileName)).Length > 0) {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(FilePath(fileName), FileMode.Open);
-            T data = (T)bf.Deserialize(file);
-            file.Close();
-            return (T)Convert.ChangeType(data, typeof(T));
+            bf.Binder = new GameTypesBinder();
+            using (FileStream file = File.Open(FilePath(fileName), FileMode.Open)) {
+                T data = (T)bf.Deserialize(file);
+                return data;
+            }
         }
         else {
-            return (T)Convert.ChangeType(null, typeof(T));
+            return default(T);
         }
     }
 
     public static void Delete(string fileName)
     {
         if (IsFileExists(fileName)) {
-            BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(FilePath(fileName), FileMode.Open);
-            bf.Deserialize(file);
-            file.Flush();
-            file.Close();
+            File.Delete(FilePath(fileName));
         }
     }
 
@@ -56,5 +54,17 @@ public class DataSerialization
     public static string FilePath(string fileName)
     {
         return Application.persistentDataPath + "/" + fileName;
+    }
+
+    private class GameTypesBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = typeof(DataSerialization).Assembly.GetType(typeName);
+            if (type == null) {
+                throw new SerializationException("Not a game type: " + typeName);
+            }
+            return type;
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using DogSimulator;
 using UnityEngine;
 using UnityEngine.UI;
@@ -253,6 +254,11 @@ public class GameTests : IDisposable
         Assert.False(Shown("PlayButtons/PlayButton1/Stars/Star3"));
         Click("SettingsScreen", "SetActive", "true");
         Assert.Contains("MusicMixer Volume = -10", TakeOutput());
+
+        Click("PlayerManager", "DeleteFile");
+        Assert.False(DataSerialization.IsFileExists(data.FileName));
+        DataSerialization.Save(data.FileName, new List<int>());
+        Assert.Throws<SerializationException>(() => Saved());
     }
 
     [Fact]
