@@ -879,6 +879,8 @@ public class CustomizeScreen : Outfit
 
         m_BuyButton.SetActive(false);
 
+        m_ApplyButton.SetActive(false);
+
 		m_CurrentCat			=	0;
 
 		m_CurrentFriend			=	0;
