@@ -52,7 +52,7 @@ public class Mouse : MonoBehaviour {
 
         if (Physics.Raycast(transform.position, transform.forward, out hit, m_CatDetecionDistance)) {
 
-            if (hit.transform.CompareTag("Player")) {
+            if (hit.transform.CompareTag("Player") && !m_CatDetected) {
                 m_Cat = hit.transform;
                 m_TempTarget = new Vector3(m_Cat.position.x + Random.Range(-10f, 10f), transform.position.y, m_Cat.position.z - 10);
                 m_CatDetected = true;
