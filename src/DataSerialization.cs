@@ -34,9 +34,7 @@ public class DataSerialization
 
     public static void Delete(string fileName)
     {
-        if (IsFileExists(fileName)) {
-            File.Delete(FilePath(fileName));
-        }
+        DeleteFile(fileName);
     }
 
     public static void DeleteFile(string fileName)
