@@ -15,10 +15,7 @@ public class SetIronSource : MonoBehaviour
         IronSourceEvents.onRewardedVideoAdEndedEvent += RewardedVideoAdEndedEvent;
         IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
         IronSourceEvents.onRewardedVideoAdShowFailedEvent += RewardedVideoAdShowFailedEvent;
-        string appkey;
-        {
-            appkey = "YOUR_IRONSOURCE_APP_KEY";
-        }
+        string appkey = "YOUR_IRONSOURCE_APP_KEY";
 
         IronSource.Agent.init(appkey);
         IronSource.Agent.loadInterstitial();
@@ -49,7 +46,6 @@ public class SetIronSource : MonoBehaviour
     //Value will change to false when no videos are available.
     void RewardedVideoAvailabilityChangedEvent(bool available)
     {
-        bool rewardedVideoAvailability = available;
     }
 
     void RewardedVideoAdStartedEvent()
