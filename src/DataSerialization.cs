@@ -23,8 +23,7 @@ public class DataSerialization
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new GameTypesBinder();
             using (FileStream file = File.Open(FilePath(fileName), FileMode.Open)) {
-                T data = (T)bf.Deserialize(file);
-                return data;
+                return (T)bf.Deserialize(file);
             }
         }
         else {

@@ -20,9 +20,7 @@ public class SpawnManager : MonoBehaviour {
 
         Vector3 randomPosition = Random.insideUnitSphere * spawnList[randIndex].SpawnRadius;
 
-        Vector3 pos = spawnList[randIndex].transform.position + new Vector3(randomPosition.x, 0, randomPosition.z);
-
-        position = pos;
+        position = spawnList[randIndex].transform.position + new Vector3(randomPosition.x, 0, randomPosition.z);
         rotation = spawnList[randIndex].transform.rotation;
 
     }
